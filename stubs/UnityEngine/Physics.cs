@@ -52,8 +52,9 @@ namespace UnityEngine
         {
             hitInfo = default;
             float nearest = maxDistance;
+            Vector3 unit = direction.normalized;
             foreach (var c in Engine.All<Collider>()) {
-                float distance = c.Enter(origin, direction.normalized);
+                float distance = c.Enter(origin, unit);
                 if (distance >= 0 && distance <= nearest) {
                     nearest = distance;
                     hitInfo.collider = c;
