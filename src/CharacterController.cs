@@ -29,15 +29,15 @@ public class CharacterController : MonoBehaviour
         straffe = Input.GetAxis("Horizontal");
 
         Vector3 v = new Vector3(straffe, 0, move);
-        // Normalizing keeps diagonal input from moving faster than straight input, so speed is in
-        // units per second on any heading.
-        v = v.normalized * speed * Time.deltaTime;
+        // Capping the length at 1 keeps diagonal input from moving faster than straight input, so
+        // speed is in units per second on any heading.
+        v = Vector3.ClampMagnitude(v, 1) * speed * Time.deltaTime;
 
         transform.Translate(v);
 
-        // Anything under 0.01 per frame counts as standing still, so there are no footsteps while
+        // Anything under 0.01 a second counts as standing still, so there are no footsteps while
         // only drifting.
-        isMoving = v.magnitude > 0.01f;
+        isMoving = v.magnitude > 0.01f * Time.deltaTime;
         if (isMoving && Time.time - lastFootstepTime > footstepInterval)
         {
             lastFootstepTime = Time.time;

@@ -18,6 +18,7 @@ public class GameTests
     {
         Console.SetOut(output);
         GameState.deliveredIntroMessage = true;
+        Engine.frameRate = 60;
         Input.Hold("Vertical", 0);
         Input.Hold("Horizontal", 0);
         Engine.build = Scenes.Build;
@@ -80,6 +81,11 @@ public class GameTests
         int steps = Sounds("Footstep.");
         Engine.Run(1);
         Assert.Equal(steps, Sounds("Footstep."));
+        // Above 100 frames a second a frame's step is under 0.01.
+        Engine.frameRate = 120;
+        Input.Hold("Vertical", 1);
+        Engine.Run(1.1f);
+        Assert.Equal(steps + 3, Sounds("Footstep."));
     }
 
     [Fact]

@@ -13,8 +13,13 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         private static readonly HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
-        private static int frames;
+        private static double seconds;
         internal static int? pendingScene;
+
+        /// <summary>
+        /// Frames a second, 60 unless the host sets it.
+        /// </summary>
+        public static int frameRate = 60;
 
         /// <summary>
         /// The host's scene builder, called with the build index of the scene to load.
@@ -38,7 +43,7 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (int n = (int)Math.Round(seconds * 60); n > 0; n--) Frame();
+            for (int n = (int)Math.Round(seconds * frameRate); n > 0; n--) Frame();
         }
 
         public static void Frame()
@@ -67,7 +72,7 @@ namespace UnityEngine
             Send("LateUpdate");
 
             Input.EndFrame();
-            Time.time = ++frames / 60f;
+            Time.time = (float)(seconds += 1.0 / frameRate);
             if (pendingScene is int index) {
                 pendingScene = null;
                 Load(index);
@@ -100,7 +105,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; internal set; }
-        public static float deltaTime => 1f / 60;
+        public static float deltaTime => 1f / Engine.frameRate;
     }
 
     public enum KeyCode
