@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         private static readonly HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
-        private static double seconds;
+        private static double elapsed;
         internal static int? pendingScene;
 
         /// <summary>
@@ -72,7 +72,8 @@ namespace UnityEngine
             Send("LateUpdate");
 
             Input.EndFrame();
-            Time.time = (float)(seconds += 1.0 / frameRate);
+            elapsed += 1.0 / frameRate;
+            Time.time = (float)elapsed;
             if (pendingScene is int index) {
                 pendingScene = null;
                 Load(index);
