@@ -36,8 +36,7 @@ public class WatchController : MonoBehaviour
             // Each frame moves from the current position toward the target by a fraction that
             // grows with time. At fraction 1 it reaches the target, and any move that falls short
             // stops there.
-            Vector3 past = Vector3.Slerp(watch.transform.localPosition, currentTarget, (Time.time - transitionStartTime) / translationTime);
-            watch.transform.localPosition = past;
+            watch.transform.localPosition = Vector3.Slerp(watch.transform.localPosition, currentTarget, (Time.time - transitionStartTime) / translationTime);
         }
     }
 
